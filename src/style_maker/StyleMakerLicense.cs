@@ -208,6 +208,36 @@ namespace style_maker
             return remaining_minutes;
         } 
 
+        /// <summary>
+        /// The statuses that let the program start: a permanent or OEM licence, or an evaluation
+        /// with a specified end and minutes left.
+        /// </summary>
+        public bool IsLicenseValid()
+        {
+            switch (license_status_)
+            {
+                case 1:
+                case 6:
+                    return true;
+                case 2:
+                    return expiration_info_ == eExpiration.kSpecifiedTime && GetRemainingEvalTime() > 0;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// Writes the minutes left to the licence file. The stored count changes only when the
+        /// licence library took the write.
+        /// </summary>
+        private bool SetNumEvaluationMinutes(int minutes)
+        {
+            if (Module1.pp_setevalminutes(license_file_handle_, minutes) != 0)
+                return false;
+            evaluation_minutes_remaining_ = minutes;
+            return true;
+        }
+
         private int GetNumEvaluationMinutes()
         {
             return evaluation_minutes_remaining_;
@@ -278,5 +308,18 @@ namespace style_maker
         private eExpiration expiration_info_;
 
         private string invalid_license_description_;
+
+        public enum eAuthorizationType
+        {
+            kUnknown,
+            kStandAlone,
+            kEducation
+        }
+
+        public enum eExpiration
+        {
+            kNone,
+            kSpecifiedTime
+        }
     }
 }

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace StyleBuilderUI
+{
+	public class AboutForm : MessageDialog
+	{
+		public AboutForm()
+			: base(Module1.afa("About"), Application.ProductName + " " + Application.ProductVersion, false)
+		{
+		}
+	}
+}
