@@ -16,7 +16,7 @@ namespace StyleBuilderUI
 			this.m_strokeCount.Maximum = 20;
 			this.m_strokeCount.Value = 5;
 			this.m_strokeCount.Left = 8;
-			this.m_strokeCount.Top = 44;
+			this.m_strokeCount.Top = 60;
 			this.Controls.Add(this.m_strokeCount);
 		}
 

@@ -29,7 +29,7 @@ namespace StyleBuilderUI
 			Label label = new Label();
 			label.Text = text;
 			label.Dock = DockStyle.Top;
-			label.Height = 40;
+			label.Height = 56;
 			label.Padding = new Padding(8);
 			this.Controls.Add(buttons);
 			this.Controls.Add(label);
