@@ -22,7 +22,7 @@ namespace StyleBuilderUI
 
 		public void Setup(IStyleMakerApp app)
 		{
-			this.m_defaults = StyleDocument.FromText(app.Defaults.ToText());
+			this.m_defaults = app.Defaults.Clone();
 			this.m_grid.SelectedObject = this.m_defaults;
 		}
 

@@ -103,6 +103,11 @@ namespace StyleBuilderUI
 			return document;
 		}
 
+		public StyleDocument Clone()
+		{
+			return StyleDocument.FromText(this.ToText());
+		}
+
 		public void Save(string path)
 		{
 			File.WriteAllText(path, this.ToText());

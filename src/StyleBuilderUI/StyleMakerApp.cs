@@ -65,7 +65,7 @@ namespace StyleBuilderUI
 
 		public void CreateNewBlankDocument()
 		{
-			this.SetDocument(StyleDocument.FromText(this.m_defaults.ToText()), null);
+			this.SetDocument(this.m_defaults.Clone(), null);
 		}
 
 		public bool NewDocumentFromStyleFile(string path)
@@ -82,7 +82,7 @@ namespace StyleBuilderUI
 			List<Bitmap> strokes = StyleTemplate.Read(path);
 			if (strokes == null)
 				return false;
-			StyleDocument document = StyleDocument.FromText(this.m_defaults.ToText());
+			StyleDocument document = this.m_defaults.Clone();
 			document.Strokes.AddRange(strokes);
 			this.SetDocument(document, null);
 			return true;
