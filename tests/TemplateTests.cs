@@ -1,5 +1,7 @@
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using StyleBuilderUI;
 using Xunit;
 
@@ -40,6 +42,47 @@ namespace StyleMaker.Tests
 				Assert.True(form.AppInterface.OpenTemplateAsCollection(path));
 				Assert.Equal("drawn-template.png", form.CollectionView.Nodes[0].Text);
 				Assert.Equal(3, form.CollectionView.Nodes[0].Nodes.Count);
+			}
+		}
+
+		/// <summary>
+		/// Answers the open dialogs as a user would: the file dialog with the file, a message
+		/// box with Cancel.
+		/// </summary>
+		static void Answer(Control dialog, string fileName)
+		{
+			Control[] controls = dialog.Controls.Cast<Control>().ToArray();
+			bool isFileDialog = false;
+			foreach (Control control in controls)
+				if (control is ComboBox && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
+				{
+					control.Text = fileName;
+					isFileDialog = true;
+				}
+			foreach (Control control in controls)
+				if (control is Button && control.Text == (isFileDialog ? "Open" : "Cancel"))
+					((Button)control).PerformClick();
+		}
+
+		[Fact]
+		public void LoadTemplateAsksToSaveAnEditedDocumentAndCancelKeepsIt()
+		{
+			string path = Template("prompt.png", Color.Black);
+			using (StyleMakerForm form = FormFixture.Start())
+			using (Timer timer = new Timer())
+			{
+				form.AppInterface.Document.Name = "Edited";
+				form.AppInterface.DocumentModified("Name");
+				timer.Tick += delegate
+				{
+					foreach (Form dialog in Application.OpenForms.Cast<Form>().ToArray())
+						if (dialog != form)
+							Answer(dialog, path);
+				};
+				timer.Start();
+				FormFixture.Call(form, "DoLoadTemplate", true);
+				Assert.Equal("Edited", form.AppInterface.Document.Name);
+				Assert.True(form.AppInterface.GetDocumentIsDirtyState());
 			}
 		}
 

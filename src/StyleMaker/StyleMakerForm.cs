@@ -335,9 +335,10 @@ namespace StyleMaker
 			{
 				if (toDocument)
 				{
+					// A dirty document gets the save prompt first; cancelling it keeps the document.
 					// When a template cannot become a document, a blank document replaces it. This
 					// keeps the editor from holding a partly loaded state.
-					if (!this.m_appController.AppInterface.NewDocumentFromTemplate(openFileDialog.FileName))
+					if ((!this.m_appController.AppInterface.GetDocumentIsDirtyState() || this.m_appController.AskUserAndSaveChanges()) && !this.m_appController.AppInterface.NewDocumentFromTemplate(openFileDialog.FileName))
 					{
 						MessageBox.Show(Module1.afa("The template failed to load. (Did you alter the UPC code in the template image?)"), "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 						this.m_appController.AppInterface.CreateNewBlankDocument();
