@@ -16,7 +16,7 @@ namespace StyleMaker.Tests
 				Assert.Equal("Untitled", form.AppInterface.Document.Name);
 				Assert.False(form.AppInterface.GetDocumentIsDirtyState());
 				Assert.Equal("&File", form.Menu.MenuItems[0].Text);
-				Assert.Contains("{0}", Module1.afa("Style-file open error format string [Win]"));
+				Assert.Contains("{0}", Module1.Translate("Style-file open error format string [Win]"));
 				Assert.Equal(DockStyle.Left, form.Controls[2].Dock);
 			}
 		}

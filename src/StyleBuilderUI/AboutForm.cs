@@ -5,7 +5,7 @@ namespace StyleBuilderUI
 	public class AboutForm : MessageDialog
 	{
 		public AboutForm()
-			: base(Module1.afa("About"), Application.ProductName + " " + Application.ProductVersion, false)
+			: base(Module1.Translate("About"), Application.ProductName + " " + Application.ProductVersion, false)
 		{
 		}
 	}

@@ -10,7 +10,7 @@ namespace StyleBuilderUI
 		private readonly NumericUpDown m_strokeCount = new NumericUpDown();
 
 		public DlgGenerateTemplate(ApplicationController appController)
-			: base(Module1.afa("Generate Template"), Module1.afa("Number of strokes:"), true)
+			: base(Module1.Translate("Generate Template"), Module1.Translate("Number of strokes:"), true)
 		{
 			this.m_strokeCount.Minimum = 1;
 			this.m_strokeCount.Maximum = 20;
@@ -27,7 +27,7 @@ namespace StyleBuilderUI
 				return;
 			using (SaveFileDialog saveFileDialog = new SaveFileDialog())
 			{
-				saveFileDialog.Filter = Module1.afa("Template Image Files(*.png)|*.png");
+				saveFileDialog.Filter = Module1.Translate("Template Image Files(*.png)|*.png");
 				if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
 					StyleTemplate.Write(saveFileDialog.FileName, (int)this.m_strokeCount.Value);
 				else

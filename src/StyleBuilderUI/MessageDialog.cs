@@ -23,9 +23,9 @@ namespace StyleBuilderUI
 			buttons.Height = 36;
 			if (withCancel)
 			{
-				this.CancelButton = this.AddButton(buttons, Module1.afa("Cancel"), DialogResult.Cancel);
+				this.CancelButton = this.AddButton(buttons, Module1.Translate("Cancel"), DialogResult.Cancel);
 			}
-			this.AcceptButton = this.AddButton(buttons, Module1.afa("OK"), DialogResult.OK);
+			this.AcceptButton = this.AddButton(buttons, Module1.Translate("OK"), DialogResult.OK);
 			Label label = new Label();
 			label.Text = text;
 			label.Dock = DockStyle.Top;

@@ -12,7 +12,7 @@ namespace StyleBuilderUI
 		private StyleDocument m_defaults;
 
 		public Preferences()
-			: base(Module1.afa("Preferences"), Module1.afa("Settings of a new style:"), true)
+			: base(Module1.Translate("Preferences"), Module1.Translate("Settings of a new style:"), true)
 		{
 			this.ClientSize = new Size(360, 320);
 			this.m_grid.Dock = DockStyle.Fill;

@@ -22,7 +22,7 @@ namespace StyleBuilderUI
 			TreeNode collection = this.Nodes.Add(name);
 			for (int i = 0; i < strokes.Count; i++)
 			{
-				collection.Nodes.Add(string.Format(Module1.afa("Stroke {0}"), i + 1)).Tag = strokes[i];
+				collection.Nodes.Add(string.Format(Module1.Translate("Stroke {0}"), i + 1)).Tag = strokes[i];
 			}
 			collection.Expand();
 		}
@@ -34,7 +34,7 @@ namespace StyleBuilderUI
 			if (stroke != null)
 			{
 				this.m_app.Document.Strokes.Add(new Bitmap(stroke));
-				this.m_app.DocumentModified(Module1.afa("Add Stroke"));
+				this.m_app.DocumentModified(Module1.Translate("Add Stroke"));
 			}
 		}
 	}

@@ -20,7 +20,7 @@ namespace StyleBuilderUI
 
 		public StyleDocument()
 		{
-			this.Name = Module1.afa("Untitled");
+			this.Name = Module1.Translate("Untitled");
 			this.EdgeColor = Color.Black;
 			this.BackgroundColor = Color.White;
 		}

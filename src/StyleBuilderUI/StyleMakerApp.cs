@@ -136,7 +136,7 @@ namespace StyleBuilderUI
 		{
 			get
 			{
-				return Module1.afa("Undo") + " " + this.m_undoSteps.Peek().Key;
+				return Module1.Translate("Undo") + " " + this.m_undoSteps.Peek().Key;
 			}
 		}
 
@@ -144,7 +144,7 @@ namespace StyleBuilderUI
 		{
 			get
 			{
-				return Module1.afa("Redo") + " " + this.m_redoSteps.Peek().Key;
+				return Module1.Translate("Redo") + " " + this.m_redoSteps.Peek().Key;
 			}
 		}
 

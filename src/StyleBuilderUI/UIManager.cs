@@ -43,7 +43,7 @@ namespace StyleBuilderUI
 
 		public DialogResult AskSaveChanges()
 		{
-			return MessageBox.Show(this.m_form, Module1.afa("Do you want to save the changes to the style?"), Module1.afa("Unsaved Changes"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+			return MessageBox.Show(this.m_form, Module1.Translate("Do you want to save the changes to the style?"), Module1.Translate("Unsaved Changes"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 		}
 
 		/// <summary>
@@ -53,7 +53,7 @@ namespace StyleBuilderUI
 		{
 			using (SaveFileDialog saveFileDialog = new SaveFileDialog())
 			{
-				saveFileDialog.Filter = Module1.afa("Style files (*.style)|*.style");
+				saveFileDialog.Filter = Module1.Translate("Style files (*.style)|*.style");
 				return saveFileDialog.ShowDialog(this.m_form) == DialogResult.OK ? saveFileDialog.FileName : null;
 			}
 		}

@@ -3,7 +3,7 @@ namespace StyleBuilderUI
 	public class UpdateCurrent : MessageDialog
 	{
 		public UpdateCurrent()
-			: base(Module1.afa("Check for Update"), Module1.afa("This version is current."), false)
+			: base(Module1.Translate("Check for Update"), Module1.Translate("This version is current."), false)
 		{
 		}
 	}

@@ -6,7 +6,7 @@ namespace StyleBuilderUI
 	public class UpdateNotification : MessageDialog
 	{
 		public UpdateNotification()
-			: base(Module1.afa("Check for Update"), Module1.afa("A newer version is available. Click OK to open the download page."), true)
+			: base(Module1.Translate("Check for Update"), Module1.Translate("A newer version is available. Click OK to open the download page."), true)
 		{
 		}
 	}

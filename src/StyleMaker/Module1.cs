@@ -43,14 +43,14 @@ unsafe public static partial class Module1
 	/// Looks the text up in the translation table for the current UI culture. A text with no
 	/// entry is returned as it is.
 	/// </summary>
-	public static string afa(string text)
+	public static string Translate(string text)
 	{
 		return s_translations.GetString(text, CultureInfo.CurrentUICulture) ?? text;
 	}
 
 	public static string __(string text)
 	{
-		return Module1.afa(text);
+		return Module1.Translate(text);
 	}
 
 	/// <summary>

@@ -281,7 +281,7 @@ namespace StyleMaker
 		protected void DoLoadStyleFile()
 		{
 			OpenFileDialog openFileDialog = new OpenFileDialog();
-			openFileDialog.Filter = Module1.afa("Style files (*.style)|*.style");
+			openFileDialog.Filter = Module1.Translate("Style files (*.style)|*.style");
 			// The file is chosen before the save prompt. Cancelling either step leaves the current
 			// document unchanged.
 			if (openFileDialog.ShowDialog(this) == DialogResult.OK && (!this.m_appController.AppInterface.GetDocumentIsDirtyState() || this.m_appController.AskUserAndSaveChanges()))
@@ -292,7 +292,7 @@ namespace StyleMaker
 		protected void DoLoadSketchUpModel()
 		{
 			OpenFileDialog openFileDialog = new OpenFileDialog();
-			openFileDialog.Filter = Module1.afa("SketchUp models (*.skp)|*.skp");
+			openFileDialog.Filter = Module1.Translate("SketchUp models (*.skp)|*.skp");
 			if (openFileDialog.ShowDialog(this) == DialogResult.OK)
 			{
 				// The preview is refreshed only after a model actually loaded. On failure the
@@ -303,14 +303,14 @@ namespace StyleMaker
 				}
 				else
 				{
-					MessageBox.Show(Module1.afa("Unable to load the SketchUp model. The file appears to be invalid or corrupted."), Module1.afa("Model not changed"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					MessageBox.Show(Module1.Translate("Unable to load the SketchUp model. The file appears to be invalid or corrupted."), Module1.Translate("Model not changed"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 		}
 		protected void DoOpenStyleAsCollection()
 		{
 			OpenFileDialog openFileDialog = new OpenFileDialog();
-			openFileDialog.Filter = Module1.afa("Style files (*.style)|*.style");
+			openFileDialog.Filter = Module1.Translate("Style files (*.style)|*.style");
 			if (openFileDialog.ShowDialog(this) == DialogResult.OK)
 			{
 				string fileName = openFileDialog.FileName;
@@ -330,7 +330,7 @@ namespace StyleMaker
 		protected void DoLoadTemplate(bool toDocument)
 		{
 			OpenFileDialog openFileDialog = new OpenFileDialog();
-			openFileDialog.Filter = Module1.afa("Template Image Files(*.png;*.tif;*.bmp)|*.png;*.tif;*.bmp");
+			openFileDialog.Filter = Module1.Translate("Template Image Files(*.png;*.tif;*.bmp)|*.png;*.tif;*.bmp");
 			if (openFileDialog.ShowDialog(this) == DialogResult.OK)
 			{
 				if (toDocument)
@@ -340,7 +340,7 @@ namespace StyleMaker
 					// keeps the editor from holding a partly loaded state.
 					if ((!this.m_appController.AppInterface.GetDocumentIsDirtyState() || this.m_appController.AskUserAndSaveChanges()) && !this.m_appController.AppInterface.NewDocumentFromTemplate(openFileDialog.FileName))
 					{
-						MessageBox.Show(Module1.afa("The template failed to load. (Did you alter the UPC code in the template image?)"), "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+						MessageBox.Show(Module1.Translate("The template failed to load. (Did you alter the UPC code in the template image?)"), "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 						this.m_appController.AppInterface.CreateNewBlankDocument();
 					}
 				}
@@ -390,7 +390,7 @@ namespace StyleMaker
 			else
 			{
 				OpenFileDialog openFileDialog = new OpenFileDialog();
-				openFileDialog.Filter = Module1.afa("sketchup files (*.skp)|*.skp");
+				openFileDialog.Filter = Module1.Translate("sketchup files (*.skp)|*.skp");
 				if (openFileDialog.ShowDialog() == DialogResult.OK)
 				{
 					result = this.m_stylePreviewPane.LoadSketchupModel(openFileDialog.FileName);
@@ -417,7 +417,7 @@ namespace StyleMaker
 		}
 		protected void ShowStyleOpenErrorMessage(string filename)
 		{
-			MessageBox.Show(string.Format(Module1.afa("Style-file open error format string [Win]"), filename), Module1.afa("File Open Error"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(string.Format(Module1.Translate("Style-file open error format string [Win]"), filename), Module1.Translate("File Open Error"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		}
 		protected void IdleEventHandler(object sender, EventArgs e)
 		{
@@ -443,7 +443,7 @@ namespace StyleMaker
 				else
 				{
 					this.menuItemUndo.Enabled = false;
-					this.menuItemUndo.Text = Module1.afa("Undo");
+					this.menuItemUndo.Text = Module1.Translate("Undo");
 				}
 				if (this.m_appController.AppInterface.CanRedo())
 				{
@@ -453,7 +453,7 @@ namespace StyleMaker
 				else
 				{
 					this.menuItemRedo.Enabled = false;
-					this.menuItemRedo.Text = Module1.afa("Redo");
+					this.menuItemRedo.Text = Module1.Translate("Redo");
 				}
 			}
 			else if (sender == this.menuFile)
