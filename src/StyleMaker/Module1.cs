@@ -30,7 +30,7 @@ unsafe public static partial class Module1
 	/// <summary>
 	/// Releases what a shifter holds before it is deleted. A shifter holds nothing.
 	/// </summary>
-	public static void afw(X64MemoryShifter* pShifter)
+	public static void ReleaseShifter(X64MemoryShifter* pShifter)
 	{
 	}
 

@@ -59,7 +59,7 @@ namespace StyleMaker
 		private StyleBuilderUI.StylePreviewPane m_stylePreviewPane;
 		private StyleBuilderUI.SMTreeView m_smTreeView1;
 		private StyleBuilderUI.StyleDesignPane m_styleDesignPane;
-		private unsafe X64MemoryShifter* m_pX64MmemoryShifter;
+		private unsafe X64MemoryShifter* m_pX64MemoryShifter;
 		private StyleBuilderUI.SettingsInspector m_settingsInspector1;
 
 		/// <summary>
@@ -68,12 +68,12 @@ namespace StyleMaker
 		private System.ComponentModel.IContainer components;
 		public unsafe StyleMakerForm()
 		{
-			this.m_pX64MmemoryShifter = null;
+			this.m_pX64MemoryShifter = null;
 		}
 		
 		unsafe public StyleMakerForm(HINSTANCE__* applicationInstance)
 		{
-			this.m_pX64MmemoryShifter = null;
+			this.m_pX64MemoryShifter = null;
 			
 			System.Console.WriteLine("CurrentCulture is {0}.", CultureInfo.CurrentCulture.Name);
 			// The culture comes from the per-user "StyleBuilderCulture" environment variable when
@@ -95,7 +95,7 @@ namespace StyleMaker
 			{
 				// Loads icon resource 1 from the native module. This is skipped when no instance
 				// handle is passed.
-				IntPtr pIcon = new IntPtr((void*) Module1.LoadIconW(applicationInstance, 1L));
+				IntPtr pIcon = new IntPtr(Module1.LoadIconW(applicationInstance, 1L));
 				this.Icon = Icon.FromHandle(pIcon);
 			}
 			this.m_styleDesignPane = new StyleDesignPane();
@@ -500,13 +500,12 @@ namespace StyleMaker
 				{
 					// The native object is released once, and the pointer is then nulled so a
 					// repeated Dispose cannot free it again.
-					X64MemoryShifter* ptr = this.m_pX64MmemoryShifter;
-					if (ptr != null)
+					X64MemoryShifter* pX64MemoryShifter = this.m_pX64MemoryShifter;
+					if (pX64MemoryShifter != null)
 					{
-						X64MemoryShifter* pX64MmemoryShifter = ptr;
-						Module1.afw(pX64MmemoryShifter);
-						Module1.delete((void*) pX64MmemoryShifter);
-						this.m_pX64MmemoryShifter = null;
+						Module1.ReleaseShifter(pX64MemoryShifter);
+						Module1.delete(pX64MemoryShifter);
+						this.m_pX64MemoryShifter = null;
 					}
 					// The controller shuts down only when the designer container exists, after
 					// that container's components are disposed.
