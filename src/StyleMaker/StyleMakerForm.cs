@@ -95,8 +95,7 @@ namespace StyleMaker
 			{
 				// Loads icon resource 1 from the native module. This is skipped when no instance
 				// handle is passed.
-				IntPtr pIcon = new IntPtr(Module1.LoadIconW(applicationInstance, 1L));
-				this.Icon = Icon.FromHandle(pIcon);
+				this.Icon = Icon.FromHandle(new IntPtr(Module1.LoadIconW(applicationInstance, 1L)));
 			}
 			this.m_styleDesignPane = new StyleDesignPane();
 			this.m_styleDesignPane.BackColor = SystemColors.Window;
@@ -114,12 +113,10 @@ namespace StyleMaker
 			this.m_stylePreviewPane.ForeColor = SystemColors.WindowText;
 			this.m_stylePreviewPane.TabStop = false;
 			this.m_stylePreviewPane.Dock = DockStyle.Fill;
-			SMTreeView sMTreeView = new SMTreeView();
-			this.m_smTreeView1 = sMTreeView;
-			sMTreeView.Dock = DockStyle.Fill;
-			SettingsInspector settingsInspector = new SettingsInspector();
-			this.m_settingsInspector1 = settingsInspector;
-			settingsInspector.Dock = DockStyle.Fill;
+			this.m_smTreeView1 = new SMTreeView();
+			this.m_smTreeView1.Dock = DockStyle.Fill;
+			this.m_settingsInspector1 = new SettingsInspector();
+			this.m_settingsInspector1.Dock = DockStyle.Fill;
 			// Docking is laid out in reverse child-index order. The design pane and splitter dock
 			// Top, and the preview pane gets index 0 so it is docked last. It then fills whatever
 			// space remains below the splitter.
@@ -155,16 +152,14 @@ namespace StyleMaker
 		{
 			get
 			{
-				IStyleMakerApp appInterface;
 				if (this.m_appController != null)
 				{
-					appInterface = this.m_appController.AppInterface;
+					return this.m_appController.AppInterface;
 				}
 				else
 				{
-					appInterface = null;
+					return null;
 				}
-				return appInterface;
 			}
 		}
 		/// <summary>
@@ -175,16 +170,14 @@ namespace StyleMaker
 		{
 			get
 			{
-				int splitPosition;
 				if (this.m_splitter1 != null)
 				{
-					splitPosition = this.m_splitter1.SplitPosition;
+					return this.m_splitter1.SplitPosition;
 				}
 				else
 				{
-					splitPosition = 100;
+					return 100;
 				}
-				return splitPosition;
 			}
 			set
 			{
@@ -230,18 +223,16 @@ namespace StyleMaker
 		/// </summary>
 		public bool DoSetupOnLoad()
 		{
-			bool result;
 			if (!this.LoadDefaultModel())
 			{
-				result = false;
+				return false;
 			}
 			else
 			{
 				this.m_appController.AppInterface.CreateNewBlankDocument();
 				this.tabControl1.SelectedIndex = 0;
-				result = true;
+				return true;
 			}
-			return result;
 		}
 		public void DoPreviewStyle(string styleFilename)
 		{
@@ -253,8 +244,7 @@ namespace StyleMaker
 		protected void InitAppController()
 		{
 			UIManager.SetupAppEnvironment("StyleBuilder");
-			UIManager uIManager = new UIManager(this, this.m_stylePreviewPane);
-			this.m_appController = new ApplicationController(uIManager);
+			this.m_appController = new ApplicationController(new UIManager(this, this.m_stylePreviewPane));
 			// DoIdleTasks runs on every idle cycle of the message loop. The handler checks for a
 			// null controller because Shutdown clears it.
 			Application.Idle += new EventHandler(this.IdleEventHandler);
@@ -317,15 +307,13 @@ namespace StyleMaker
 				// A failed collection open reports only the file name, not the full path.
 				if (!this.m_appController.AppInterface.OpenStyleAsCollection(fileName))
 				{
-					string fileName2 = Path.GetFileName(fileName);
-					this.ShowStyleOpenErrorMessage(fileName2);
+					this.ShowStyleOpenErrorMessage(Path.GetFileName(fileName));
 				}
 			}
 		}
 		protected void DoGenerateTemplate()
 		{
-			DlgGenerateTemplate dlgGenerateTemplate = new DlgGenerateTemplate(this.m_appController);
-			dlgGenerateTemplate.ShowDialog();
+			new DlgGenerateTemplate(this.m_appController).ShowDialog();
 		}
 		protected void DoLoadTemplate(bool toDocument)
 		{
@@ -367,8 +355,7 @@ namespace StyleMaker
 			}
 			else
 			{
-				UpdateNotification updateNotification = new UpdateNotification();
-				if (DialogResult.OK == updateNotification.ShowDialog(this))
+				if (DialogResult.OK == new UpdateNotification().ShowDialog(this))
 				{
 					// After the download page opens, the form is closed. OnClosing can still
 					// cancel that if the user declines to resolve unsaved changes.
@@ -379,13 +366,12 @@ namespace StyleMaker
 		}
 		unsafe protected bool LoadDefaultModel()
 		{
-			bool result;
 			// The first choice is DefaultModel.skp beside the executable. If it is missing or
 			// fails to load, the user is asked to pick a model. Cancelling that dialog means
 			// startup fails.
 			if (File.Exists(Application.StartupPath + "\\DefaultModel.skp") && this.m_stylePreviewPane.LoadSketchupModel(Application.StartupPath + "\\DefaultModel.skp"))
 			{
-				result = true;
+				return true;
 			}
 			else
 			{
@@ -393,14 +379,13 @@ namespace StyleMaker
 				openFileDialog.Filter = Module1.Translate("sketchup files (*.skp)|*.skp");
 				if (openFileDialog.ShowDialog() == DialogResult.OK)
 				{
-					result = this.m_stylePreviewPane.LoadSketchupModel(openFileDialog.FileName);
+					return this.m_stylePreviewPane.LoadSketchupModel(openFileDialog.FileName);
 				}
 				else
 				{
-					result = false;
+					return false;
 				}
 			}
-			return result;
 		}
 		/// <summary>
 		/// A failed style load is replaced by a blank document before the error is shown. The
@@ -411,8 +396,7 @@ namespace StyleMaker
 			if (!this.m_appController.AppInterface.NewDocumentFromStyleFile(filePath))
 			{
 				this.m_appController.AppInterface.CreateNewBlankDocument();
-				string fileName = Path.GetFileName(filePath);
-				this.ShowStyleOpenErrorMessage(fileName);
+				this.ShowStyleOpenErrorMessage(Path.GetFileName(filePath));
 			}
 		}
 		protected void ShowStyleOpenErrorMessage(string filename)
@@ -509,10 +493,9 @@ namespace StyleMaker
 					}
 					// The controller shuts down only when the designer container exists, after
 					// that container's components are disposed.
-					IContainer iContainer = this.components;
-					if (iContainer != null)
+					if (this.components != null)
 					{
-						iContainer.Dispose();
+						this.components.Dispose();
 						this.Shutdown();
 					}
 				}
