@@ -1,17 +1,13 @@
 using System;
-using System.Security;
 using System.Drawing;
-using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Diagnostics;
-using Microsoft.Win32.SafeHandles;
 using dorviza.utils;
 using StyleBuilderUI;
-using style_maker;
 
 namespace StyleMaker
 {
